@@ -29,7 +29,8 @@ public class GameOverAndCompleteHandler : MonoBehaviour {
 	}
 	public void Restart(){
 		// Reloads the current scene; LevelManager then reads "Level" again and resets the car and
-		// timer.
+		// timer. Time runs again, as the panels that offer Restart stop it.
+		Time.timeScale = 1;
 		SceneManager.LoadScene (SceneManager.GetActiveScene().name);
 	}
 	public void LevelCompleteFunc(){
