@@ -51,10 +51,10 @@ public class Host {
 			return;
 		GameObject bus = GameObject.FindGameObjectWithTag ("Vehicle");
 		GameObject target = words.Length > 1 ? GameObject.Find (words [1]) : null;
-		float number;
+		float number = 0;
 		bool isNumber = words.Length > 1 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 		if (words [0] == "wait" && isNumber)
-			Wait (float.Parse (words [1], CultureInfo.InvariantCulture));
+			Wait (number);
 		else if (words [0] == "ads" && words.Length == 3 && (words [2] == "on" || words [2] == "off") && (words [1] == "unity" || words [1] == "google")) {
 			if (words [1] == "unity")
 				Advertisement.servesAds = words [2] == "on";
@@ -68,7 +68,7 @@ public class Host {
 		} else if (Array.IndexOf (new [] { "speed", "enter", "touch", "hit" }, words [0]) >= 0 && bus == null)
 			output.WriteLine ("there is no bus in this scene");
 		else if (words [0] == "speed" && isNumber)
-			bus.GetComponent<RCC_CarControllerV3> ().speed = float.Parse (words [1], CultureInfo.InvariantCulture);
+			bus.GetComponent<RCC_CarControllerV3> ().speed = number;
 		else if (Array.IndexOf (new [] { "click", "enter", "touch", "hit", "send" }, words [0]) >= 0 && target == null)
 			output.WriteLine (words.Length > 1 ? "nothing named " + words [1] + " is shown" : Usage);
 		else if (words [0] == "click")
@@ -143,6 +143,10 @@ public class Host {
 
 	static string Shown (IEnumerable<GameObject> objects) {
 		return string.Join (", ", objects.Where (o => o.activeInHierarchy).Select (o => o.name));
+	}
+
+	static IEnumerable<GameObject> Children (GameObject parent) {
+		return Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject);
 	}
 
 	static GameObject Make (string name, GameObject parent = null, bool active = true) {
@@ -253,9 +257,13 @@ public class Host {
 		readouts.Add (() => "sound " + (menu.soundToggle.isOn ? "on" : "off") + " (" + menu.soundToggle.GetComponentInChildren<Image> ().sprite?.name + " sprite, volume " + AudioListener.volume + ")");
 		readouts.Add (() => "steering marked: " + string.Join (", ", new [] { menu.arrowButton, menu.steeringButton, menu.tiltButton }
 			.Where (b => b.transform.GetChild (0).gameObject.activeSelf && !b.transform.GetChild (1).gameObject.activeSelf).Select (b => b.name)));
-		readouts.Add (() => menu.MainMenu.activeSelf ? Shown (buses) + ": " + Shown (buses.Where (b => b.activeSelf).SelectMany (b => Enumerable.Range (0, b.transform.childCount).Select (i => b.transform.GetChild (i).gameObject))
-			.Where (o => o.GetComponent<Image> () == null || o.GetComponent<Image> ().enabled))
-			+ (GameObject.Find ("Price") != null ? " " + GameObject.Find ("Price").GetComponent<Text> ().text : "") : null);
+		readouts.Add (() => {
+			GameObject bus = buses.FirstOrDefault (b => b.activeInHierarchy), price = GameObject.Find ("Price");
+			if (bus == null)
+				return null;
+			return bus.name + ": " + Shown (Children (bus).Where (o => o.GetComponent<Image> () == null || o.GetComponent<Image> ().enabled))
+				+ (price != null ? " price " + price.GetComponent<Text> ().text : "");
+		});
 		readouts.Add (() => menu.LevelSelection.activeSelf ? "open levels: " + string.Join (",", icons.Where (i => i.GetComponent<Button> ().enabled).Select (i => i.level)) : null);
 		readouts.Add (() => menu.loadingPanel.activeSelf ? "loading " + load.mySlider.value.ToString ("0.00", CultureInfo.InvariantCulture) : null);
 		readouts.Add (() => menu.ResultImage.activeSelf ? "message \"" + message.text + "\" in " + (message.color.Equals (Color.red) ? "red" : "green") : null);
@@ -297,8 +305,11 @@ public class Host {
 			Make ("StopSign", bus);
 			vehicle.characters = Make ("Riders", bus);
 			vehicle.passengerOut = Make ("PassengersOut", bus);
-			for (int i = 1; i <= 4; i++)
-				Make ("Passenger" + i, i <= 2 ? vehicle.characters : vehicle.passengerOut, false);
+			for (int i = 1; i <= 4; i++) {
+				Make ("Passenger" + i, vehicle.passengerOut, false);
+				if (i <= 2)
+					Make ("Rider" + i, vehicle.characters, false);
+			}
 			vehicle.rccMainCamera = mainCamera;
 			vehicle.finishedCamera = finishCamera;
 			vehicle.stopCamera = stopCamera;
@@ -362,8 +373,7 @@ public class Host {
 			VehicleScript vehicle = bus.GetComponent<VehicleScript> ();
 			return bus.name + " at " + bus.transform.position + " facing " + bus.transform.localEulerAngles.y + (bus.GetComponent<Rigidbody> ().isKinematic ? " frozen" : "")
 				+ (bus.GetComponent<RCC_CarControllerV3> ().enabled ? "" : " controller off") + " speed " + bus.GetComponent<RCC_CarControllerV3> ().speed
-				+ " door " + (bus.GetComponent<Animator> ().state ?? "shut") + " riders " + Shown (new [] { vehicle.characters, vehicle.passengerOut }
-				.SelectMany (g => Enumerable.Range (0, g.transform.childCount).Select (i => g.transform.GetChild (i).gameObject)))
+				+ " door " + (bus.GetComponent<Animator> ().state ?? "shut") + " riders " + Shown (Children (vehicle.characters).Concat (Children (vehicle.passengerOut)))
 				+ " | camera " + (follow.enabled ? "on" : "off") + " follows " + (follow.playerCar == null ? "nothing" : follow.playerCar.gameObject.name) + " at " + follow.distance + "/" + follow.height;
 		});
 		readouts.Add (() => "steering " + RCC_Settings.instance.controllerType + (RCC_Settings.instance.useSteeringWheelForSteering ? " wheel" : "")
@@ -372,8 +382,7 @@ public class Host {
 			GameObject pick = GameObject.FindGameObjectWithTag ("BusStop_Pick"), drop = GameObject.FindGameObjectWithTag ("BusStop_Drop");
 			if (pick == null)
 				return null;
-			return "pick stop " + (pick.GetComponent<Collider> ().enabled ? "open" : "closed") + string.Concat (Enumerable.Range (0, pick.transform.childCount)
-				.Select (i => pick.transform.GetChild (i).gameObject).Where (p => p.activeSelf).Select (p => ", " + p.name + " " + p.GetComponent<Animator> ().state + " at " + p.transform.position))
+			return "pick stop " + (pick.GetComponent<Collider> ().enabled ? "open" : "closed") + string.Concat (Children (pick).Where (p => p.activeSelf).Select (p => ", " + p.name + " " + p.GetComponent<Animator> ().state + " at " + p.transform.position))
 				+ " | drop markers " + (drop.transform.GetChild (0).gameObject.activeSelf ? "on" : "off") + (stop != null ? " | bus in " + stop.name : "");
 		});
 		readouts.Add (() => manager.GetComponent<AudioSource> ().enabled ? "level sound on" : null);

@@ -23,14 +23,12 @@ namespace GoogleMobileAds.Api {
 		public double Amount { get; set; }
 	}
 
-	public class RewardBasedVideoAd {
-		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
-		public event EventHandler<Reward> OnAdRewarded;
-		string adUnitId;
+	/// <summary>What both kinds of ad share: a request loads one, a show uses it up.</summary>
+	public abstract class Ad {
+		protected string adUnitId;
 		bool loaded;
 
-		public void LoadAd (AdRequest request, string adUnitId) {
-			this.adUnitId = adUnitId;
+		protected void Load () {
 			loaded = MobileAds.servesAds;
 		}
 
@@ -38,37 +36,42 @@ namespace GoogleMobileAds.Api {
 			return loaded;
 		}
 
-		public void Show () {
+		/// <summary>Plays the loaded ad to the end; false when none is loaded.</summary>
+		protected bool Play (string kind) {
 			if (!loaded)
-				return;
+				return false;
 			loaded = false;
-			Debug.Log ("Rewarded video " + adUnitId + " played to the end");
-			if (OnAdRewarded != null)
+			Debug.Log (kind + " " + adUnitId + " shown");
+			return true;
+		}
+	}
+
+	public class RewardBasedVideoAd : Ad {
+		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
+		public event EventHandler<Reward> OnAdRewarded;
+
+		public void LoadAd (AdRequest request, string adUnitId) {
+			this.adUnitId = adUnitId;
+			Load ();
+		}
+
+		public void Show () {
+			if (Play ("Rewarded video") && OnAdRewarded != null)
 				OnAdRewarded (this, new Reward { Type = "coins", Amount = 100 });
 		}
 	}
 
-	public class InterstitialAd {
-		readonly string adUnitId;
-		bool loaded;
-
+	public class InterstitialAd : Ad {
 		public InterstitialAd (string adUnitId) {
 			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd (AdRequest request) {
-			loaded = MobileAds.servesAds;
-		}
-
-		public bool IsLoaded () {
-			return loaded;
+			Load ();
 		}
 
 		public void Show () {
-			if (!loaded)
-				return;
-			loaded = false;
-			Debug.Log ("Interstitial " + adUnitId + " shown");
+			Play ("Interstitial");
 		}
 	}
 }
