@@ -28,6 +28,7 @@ public class CanvasPanelHandler : MonoBehaviour {
 	//rewarded video_________
 	GoogleMobileAds.Api.RewardBasedVideoAd rewardBasedVideo;
 	private bool AdhasShown;
+	Reward pendingReward;
 	public GameObject ResultImage;
 	public string rewardedAdID;
 	public Text coins_Text;
@@ -101,13 +102,13 @@ public class CanvasPanelHandler : MonoBehaviour {
 		RequestRewardBasedVideo();
 		// The handler is attached after the first load request; OnDestroy removes it because the
 		// reward ad object is a shared singleton that stays alive after this scene is unloaded.
-		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdRewarded += QueueReward;
 		ResultImage.SetActive (false);
 	}
 
 	void OnDestroy () {
 		if (rewardBasedVideo != null)
-			rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+			rewardBasedVideo.OnAdRewarded -= QueueReward;
 	}
 
 	public void RequestRewardBasedVideo()
@@ -129,10 +130,15 @@ public class CanvasPanelHandler : MonoBehaviour {
 		GetComponent<AudioSource> ().enabled = false;
 	}
 	/// <summary>
-	/// Reads the coin balance every frame, so coins added by ad callbacks show without any other
-	/// refresh.
+	/// Pays a reward queued by the ad SDK, then reads the coin balance every frame, so coins added by
+	/// ad callbacks show without any other refresh.
 	/// </summary>
 	void Update () {
+		if (pendingReward != null) {
+			Reward args = pendingReward;
+			pendingReward = null;
+			HandleRewardBasedVideoRewarded (this, args);
+		}
 		coins_Text.text = PlayerPrefs.GetInt ("Coins", 0).ToString ();
 	}
 
@@ -313,6 +319,12 @@ public class CanvasPanelHandler : MonoBehaviour {
 			Debug.LogError ("The ad failed to be shown.");
 			break;
 		}
+	}
+	// The SDK raises OnAdRewarded off Unity's main thread, where the Unity API can't be used, so the
+	// reward waits for the next Update.
+	void QueueReward (object sender, Reward args)
+	{
+		pendingReward = args;
 	}
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{

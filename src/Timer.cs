@@ -27,6 +27,8 @@ public class Timer : MonoBehaviour {
             minutes = 0;
             seconds = 0;
             GameOverAndCompleteHandler.Instance.GameOverFunc();
+            // Game over is shown once; the timer stops after this frame's 00:00.
+            enabled = false;
         }
         CounterText.text = minutes.ToString("00") + ":" + seconds.ToString("00");
     }

@@ -1,7 +1,9 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), which can't be had here: no ads are
 // fetched or shown. A request loads an ad while the network has ads to serve (MobileAds.servesAds);
-// showing a loaded ad plays it to the end, writes a line to Debug.Log and uses the ad up.
+// showing a loaded ad plays it to the end, writes a line to Debug.Log and uses the ad up. As on a
+// device, the rewarded callback comes on the SDK's own thread, not on Unity's main thread.
 using System;
+using System.Threading;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api {
@@ -56,8 +58,18 @@ namespace GoogleMobileAds.Api {
 		}
 
 		public void Show () {
-			if (Play ("Rewarded video") && OnAdRewarded != null)
-				OnAdRewarded (this, new Reward { Type = "coins", Amount = 100 });
+			if (!Play ("Rewarded video") || OnAdRewarded == null)
+				return;
+			// The SDK's thread logs what a handler throws and goes on.
+			Thread sdk = new Thread (() => {
+				try {
+					OnAdRewarded (this, new Reward { Type = "coins", Amount = 100 });
+				} catch (Exception e) {
+					Debug.LogError (e.Message);
+				}
+			});
+			sdk.Start ();
+			sdk.Join ();
 		}
 	}
 

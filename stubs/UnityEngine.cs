@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.Events;
 
 namespace UnityEngine {
@@ -23,6 +24,7 @@ namespace UnityEngine {
 		internal static readonly List<Invocation> invokes = new List<Invocation> ();
 		internal static double time;
 		internal static string scene, nextScene;
+		static Thread mainThread;
 		/// <summary>How each scene is built, by its name.</summary>
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		/// <summary>Where Debug.Log and Debug.LogError lines go.</summary>
@@ -33,6 +35,7 @@ namespace UnityEngine {
 		/// turns on), the Updates, the Invokes that are due, then the destroys and the scene load.
 		/// </summary>
 		public static void Frame (float seconds) {
+			mainThread = Thread.CurrentThread;
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
 			for (bool any = true; any;) {
@@ -58,11 +61,18 @@ namespace UnityEngine {
 
 		/// <summary>Destroys every object of the scene and builds the named scene anew.</summary>
 		public static void Load (string name) {
+			mainThread = Thread.CurrentThread;
 			foreach (GameObject o in objects.ToArray ())
 				Remove (o);
 			nextScene = null;
 			scene = name;
 			scenes [name] ();
+		}
+
+		/// <summary>As in Unity, the engine's API works only on the thread that runs the frames.</summary>
+		internal static void MainThreadOnly (string member) {
+			if (mainThread != null && Thread.CurrentThread != mainThread)
+				throw new InvalidOperationException (member + " can only be called from the main thread.");
 		}
 
 		static void Remove (GameObject o) {
@@ -104,6 +114,7 @@ namespace UnityEngine {
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive (bool value) {
+			Engine.MainThreadOnly ("SetActive");
 			active = value;
 		}
 
@@ -169,6 +180,7 @@ namespace UnityEngine {
 
 		/// <summary>Calls the named method once, after that many seconds of scaled time.</summary>
 		public void Invoke (string methodName, float time) {
+			Engine.MainThreadOnly ("Invoke");
 			Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, due = Engine.time + time });
 		}
 
@@ -301,20 +313,24 @@ namespace UnityEngine {
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object> ();
 
 		public static int GetInt (string key, int defaultValue = 0) {
+			Engine.MainThreadOnly ("GetInt");
 			object value;
 			return prefs.TryGetValue (key, out value) && value is int ? (int)value : defaultValue;
 		}
 
 		public static string GetString (string key, string defaultValue = "") {
+			Engine.MainThreadOnly ("GetString");
 			object value;
 			return prefs.TryGetValue (key, out value) && value is string ? (string)value : defaultValue;
 		}
 
 		public static void SetInt (string key, int value) {
+			Engine.MainThreadOnly ("SetInt");
 			prefs [key] = value;
 		}
 
 		public static void SetString (string key, string value) {
+			Engine.MainThreadOnly ("SetString");
 			prefs [key] = value;
 		}
 
