@@ -67,7 +67,7 @@ public class CanvasPanelHandler : MonoBehaviour {
 
 		// The 10000 default only shows while "Coins" has never been stored; Update shows the same
 		// key with a default of 0 from the next frame.
-		coins_Text.text = coins_Text.text = PlayerPrefs.GetInt ("Coins", 10000).ToString();
+		coins_Text.text = PlayerPrefs.GetInt ("Coins", 10000).ToString();
 
 
 

@@ -50,7 +50,7 @@ public class LevelManager : MonoBehaviour {
 		}
 
 
-		coins_Text.text = coins_Text.text = PlayerPrefs.GetInt ("Coins", 0).ToString();
+		coins_Text.text = PlayerPrefs.GetInt ("Coins", 0).ToString();
 		// MobileController sets the RCC settings before Func places the car and starts the level
 		// timer.
 		MobileController ();
