@@ -113,8 +113,7 @@ public class CanvasPanelHandler : MonoBehaviour {
 
 	public void RequestRewardBasedVideo()
 	{
-		string adUnitId = rewardedAdID;
-		this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitId);
+		this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedAdID);
 	}
 
 
@@ -328,10 +327,8 @@ public class CanvasPanelHandler : MonoBehaviour {
 	}
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
-		// The reward type and amount from the ad network are read but not used; the payout is
-		// always 100 coins.
-		string type = args.Type;
-		double amount = args.Amount;
+		// The reward type and amount from the ad network are not used; the payout is always 100
+		// coins.
 		ResultImage.SetActive (true);
 		ResultImage.GetComponentInChildren<Text> ().color = Color.green;
 		ResultImage.GetComponentInChildren<Text> ().text = "Great, you have been rewarded with 100 coins";

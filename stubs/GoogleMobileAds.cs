@@ -21,8 +21,6 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class Reward : EventArgs {
-		public string Type { get; set; }
-		public double Amount { get; set; }
 	}
 
 	/// <summary>What both kinds of ad share: a request loads one, a show uses it up.</summary>
@@ -63,7 +61,7 @@ namespace GoogleMobileAds.Api {
 			// The SDK's thread logs what a handler throws and goes on.
 			Thread sdk = new Thread (() => {
 				try {
-					OnAdRewarded (this, new Reward { Type = "coins", Amount = 100 });
+					OnAdRewarded (this, new Reward ());
 				} catch (Exception e) {
 					Debug.LogError (e.Message);
 				}
