@@ -16,11 +16,11 @@ public class GameOverAndCompleteHandler : MonoBehaviour {
 	public static GameOverAndCompleteHandler Instance;
 	int stars;
 	LevelManager TempL;
-	int n;
+	int level;
 	// Use this for initialization
 	void Start () {
 		Instance = this;
-		n = PlayerPrefs.GetInt("Level");
+		level = PlayerPrefs.GetInt("Level");
 		GoogleMobileAdsScript.Instance.RequestInterstitial ();
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class LevelIconController : MonoBehaviour {
 	public int level;
-	private int n, m;
+	private int unlockedLevel, m;
 	public static bool once;
 	public static bool OnlyOnce = true;
 	void Start () {
@@ -12,13 +12,13 @@ public class LevelIconController : MonoBehaviour {
 		// OnlyOnce is never set false in this class, so each icon reads the unlocked level in its
 		// own Start.
 		if(OnlyOnce)
-			n = PlayerPrefs.GetInt("BussLevelCompleted",1);
+			unlockedLevel = PlayerPrefs.GetInt("BussLevelCompleted",1);
 	}
 	
 	void Update(){
 		//when the level is completed 
 		//we will make it interactable and the star image will be visible
-		if (level <= n) {
+		if (level <= unlockedLevel) {
 			GetComponent<Button> ().enabled = true;
 			// Icons with children must have at least three, because index 2 is used.
 			if (transform.childCount > 0) {
@@ -28,7 +28,7 @@ public class LevelIconController : MonoBehaviour {
 
 
 			// The returned value is discarded; this call stores nothing.
-			PlayerPrefs.GetInt ("CurrentLevel", n+1);
+			PlayerPrefs.GetInt ("CurrentLevel", unlockedLevel+1);
 		} else {
 			GetComponent<Button> ().enabled = false;
 			

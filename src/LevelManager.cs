@@ -16,7 +16,7 @@ public class LevelManager : MonoBehaviour {
 	public Text coins_Text;
 	public GameObject TimerObj, timer;
 
-	int value;
+	int level;
 	public bool keyboard;
 
 
@@ -51,10 +51,10 @@ public class LevelManager : MonoBehaviour {
 
 
 		coins_Text.text = PlayerPrefs.GetInt ("Coins", 0).ToString();
-		// MobileController sets the RCC settings before Func places the car and starts the level
-		// timer.
+		// MobileController sets the RCC settings before SetUpLevel places the car and starts the
+		// level timer.
 		MobileController ();
-		Func ();
+		SetUpLevel ();
 	}
 
 
@@ -85,13 +85,13 @@ public class LevelManager : MonoBehaviour {
 	}
 
 
-	void Func(){
+	void SetUpLevel(){
 		
 		// "Level" n uses Levels, position and rotation at index n - 1, so each of those arrays
 		// needs at least 12 entries for the cases below. Other level numbers activate nothing.
-		value = PlayerPrefs.GetInt ("Level", 1);
+		level = PlayerPrefs.GetInt ("Level", 1);
 
-		switch (value) {
+		switch (level) {
 		case 1:
 			Levels [0].gameObject.SetActive (true);
 			// Finds the first object tagged "Vehicle", so only the active chosen car should carry
